@@ -11,6 +11,7 @@ namespace MsgLib.Tests
             string cipher = CEncryptText.EncryptString("短信 message");
 
             Assert.NotEqual("短信 message", cipher);
+            Assert.Equal(CEncryptText.EncryptStr("短信 message", "testkey1", "testiv12"), cipher);
             Assert.Equal("短信 message", CEncryptText.DecryptString(cipher));
         }
 

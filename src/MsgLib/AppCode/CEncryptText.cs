@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Configuration;
 using System.Security.Cryptography;
 
 
@@ -8,8 +9,8 @@ namespace MsgLib.AppCode
 {
     public class CEncryptText
     {
-        private static String pStrKey = "ChangeMe";
-        private static String pStrIv = "ChangeIv";
+        private static String pStrKey = ConfigurationManager.AppSettings["EncryptKey"] ?? "ChangeMe";
+        private static String pStrIv = ConfigurationManager.AppSettings["EncryptIv"] ?? "ChangeIv";
         
         ///<summary>
         /// DES加密字符串
