@@ -14,18 +14,18 @@ namespace MsgLib.AppCode
 
         public static string XmlReadValue(string Section, string Key, string filepath, string strItem)
         {
-            string rereturn = "";
+            string strValue = "";
             try
             {
                 _cfgFile = filepath;
                 //读取属性
-                rereturn = GetValue("//" + Section + "//add[@key='" + Key + "']", strItem);
+                strValue = GetValue("//" + Section + "//add[@key='" + Key + "']", strItem);
             }
             catch (Exception e)
             {
                 System.Diagnostics.Debug.WriteLine(e.Message.ToString());
             }
-            return rereturn;
+            return strValue;
         }
 
         //改变key设置
