@@ -23,7 +23,7 @@ namespace MsgLib.AppCode
             }
             catch (Exception e)
             {
-                System.Diagnostics.Debug.WriteLine(e.Message.ToString());
+                System.Diagnostics.Debug.WriteLine(e.Message);
             }
             return strValue;
         }
@@ -39,7 +39,7 @@ namespace MsgLib.AppCode
             }
             catch (Exception e)
             {
-                System.Diagnostics.Debug.WriteLine(e.Message.ToString());
+                System.Diagnostics.Debug.WriteLine(e.Message);
             }
         }
 
